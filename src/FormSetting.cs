@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using SunlightParalleObservation.Base;
 using SunlightParalleObservation.Tool;
 using System.Text.RegularExpressions;
-using SunlightParalleObservation.DataBLL;
 
 namespace SunlightParalleObservation
 {

@@ -29,7 +29,7 @@ namespace SunlightParalleObservation.Tool
             // path begins with \database.
             string runDictory = Setting.getRunDirectoryPath;
             string dbPath = string.Format(@"{0}\database\SunlightDB.db", runDictory);
-            string connectionString = string.Format("data source={0};password=", dbPath);
+            string connectionString = string.Format("data source={0}", dbPath);
             return connectionString;
         }
 
