@@ -30,10 +30,8 @@ namespace SunlightParalleObservation
             try
             {
                 string path;
-                // Reissue is refused for the month now running, and for last month until 08:00 on
-                // the 1st. Only the month number is compared, so the same month of another year is
-                // refused too, and in January last December passes because Month - 1 is 0.
-                if (this.dtpObsTime.Value.Month == DateTime.Now.Month || this.dtpObsTime.Value.Month == DateTime.Now.Month - 1 && DateTime.Now.Day == 1 && DateTime.Now.Hour < 8)
+                // Reissue is refused until 08:00 on the 1st of the month after the one picked.
+                if (DateTime.Now < new DateTime(this.dtpObsTime.Value.Year, this.dtpObsTime.Value.Month, 1).AddMonths(1).AddHours(8))
                 {
                     string format = "{0}年{1}月的日照观测数据整编文件需在{2}年{3}月1日08时后手动更正编发!";
                     object[] objArray1 = new object[4]
@@ -250,9 +248,8 @@ namespace SunlightParalleObservation
 
         private void btZip_Click(object sender, EventArgs e)
         {
-            // Uses the same month cutoff as the reissue button, with the same month-only
-            // comparison.
-            if (this.dtpObsTime.Value.Month == DateTime.Now.Month || this.dtpObsTime.Value.Month == DateTime.Now.Month - 1 && DateTime.Now.Day == 1 && DateTime.Now.Hour < 8)
+            // Uses the same cut-off as the reissue button.
+            if (DateTime.Now < new DateTime(this.dtpObsTime.Value.Year, this.dtpObsTime.Value.Month, 1).AddMonths(1).AddHours(8))
             {
                 string format = "{0}年{1}月的日照自动观测分钟数据zip格式压缩文件需在{2}年{3}月1日08时后手动更正编发!";
                 object[] objArray1 = new object[4]

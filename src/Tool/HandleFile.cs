@@ -257,6 +257,8 @@ namespace SunlightParalleObservation.Tool
                 if (MissingTip.Count() != 0)
                 {
                     Log.writeRunLog(MissingTip, FilePath);
+                    MissingTip.Clear();
+                    FilePath.Clear();
                 }
 
                 //写入手工模式模型
@@ -280,8 +282,6 @@ namespace SunlightParalleObservation.Tool
                     }
                     //入库
                     DataBase<List<Sunlight>>.SetSunlight(ManualSunlightList);
-                    // MissingTip still holds the auto-mode entries that were already logged, so
-                    // they are written to the run log a second time here.
                     if (MissingTip.Count() != 0)
                     {
                         Log.writeRunLog(MissingTip, FilePath);
@@ -673,9 +673,7 @@ namespace SunlightParalleObservation.Tool
                     E.Latitude = Setting.getLatitude.ToString().Replace(".", "");
                     E.StationHight = (Setting.getStationHight * 10).ToString().PadLeft(5, '0');
                     E.BaroceptorHight = (Setting.getBaroceptorHight * 10).ToString().PadLeft(5, '0');
-                    // The tip says automatic data, but this branch handles a missing manual-mode
-                    // file.
-                    Tip.Add("【缺少文件】缺少自动数据文件：");
+                    Tip.Add("【缺少文件】缺少人工数据文件：");
                     tip_Sub.Add(filePath.Replace("缺少", ""));
                 }
                 if (Tip.Count != 0)
