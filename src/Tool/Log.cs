@@ -60,7 +60,7 @@ namespace SunlightParalleObservation.Tool
                     for (int i = 0; i < stackTrace.FrameCount; i++)
                     {
                         StackFrame stackFrame = stackTrace.GetFrame(i);
-                        method = stackFrame.GetMethod().ToString();
+                        method = Convert.ToString(stackFrame.GetMethod());
                         filePath = stackFrame.GetFileName();
                         line = stackFrame.GetFileLineNumber().ToString();
                         // Time and message are repeated for each stack frame, so one exception
