@@ -47,7 +47,8 @@ namespace SunlightParalleObservation.Tests
             Station.Reset(0);
             string name = "Z_SURF_I_54511_20261218120000_O_sunlight-TEMP-202611[-CCx].txt";
             string mark, backup;
-            Assert.Equal("000", Enumerable.Repeat(0, 1).Select(i => { HandleFile.correctCCx(name, out mark, out backup); return mark; }).Single());
+            HandleFile.correctCCx(name, out mark, out backup);
+            Assert.Equal("000", mark);
             File.Create(Path.Combine(Station.RunDirectory, "dataset", "202611.txt")).Dispose();
             foreach (char letter in Enumerable.Range('A', 24).Select(c => (char)c))
                 File.Create(Path.Combine(Station.RunDirectory, "dataset", "202611-CC" + letter + ".txt")).Dispose();
