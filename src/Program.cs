@@ -25,6 +25,7 @@ namespace SunlightParalleObservation
             {
                 MessageBox.Show("日照平行观测软件已经启动，请勿重复开启！", "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
+            GC.KeepAlive(mutex);
         }
     }
 }
