@@ -2,9 +2,9 @@
  * Runs SQL against one SQLite database file whose path GetConnectionString builds from the run
  * directory held in Setting, so Setting.setRunDirectoryPath must be assigned before any call. Each
  * execute method opens its own new connection. ExecuteNonQuery closes it before returning the
- * affected row count, while ExecuteReader leaves it open and ties its lifetime to the returned
- * reader. Both bind their parameters through AttachParameters, which binds nothing when the list
- * is null or empty.
+ * affected row count or passing on an error, while ExecuteReader leaves it open and ties its
+ * lifetime to the returned reader (closing it itself only when the query fails). Both bind their
+ * parameters through AttachParameters, which binds nothing when the list is null or empty.
  */
 using System.Collections.Generic;
 using System.Data;
@@ -52,10 +52,16 @@ namespace SunlightParalleObservation.Tool
             if (cnn.State == ConnectionState.Closed)
                 cnn.Open();
 
-            int val = cmd.ExecuteNonQuery();
-
-            cmd.Dispose();
-            cnn.Close();
+            int val;
+            try
+            {
+                val = cmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                cmd.Dispose();
+                cnn.Close();
+            }
             return val;
         }
 
@@ -78,7 +84,18 @@ namespace SunlightParalleObservation.Tool
                 cmd.Connection.Open();
             // The caller owns the reader and must close or dispose it; until then the connection
             // opened above stays open.
-            IDataReader reader = cmd.ExecuteReader(CommandBehavior.CloseConnection);  //读取器关闭时一并关闭连接
+            IDataReader reader;
+            try
+            {
+                reader = cmd.ExecuteReader(CommandBehavior.CloseConnection);  //读取器关闭时一并关闭连接
+            }
+            catch
+            {
+                // Without a reader nothing would close the connection.
+                cmd.Dispose();
+                cnn.Close();
+                throw;
+            }
            
             return reader;
         }
