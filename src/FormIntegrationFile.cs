@@ -267,7 +267,16 @@ namespace SunlightParalleObservation
                 int num2 = (int)MessageBox.Show(string.Format(formatProvider, format, objArray1));
             }
             else
-                MessageBox.Show("成功保存文件：" + HandleFile.createZipFile(this.dtpObsTime.Value));
+            {
+                try
+                {
+                    MessageBox.Show("成功保存文件：" + HandleFile.createZipFile(this.dtpObsTime.Value));
+                }
+                catch (Exception ex)
+                {
+                    int num = (int)MessageBox.Show(ex.Message);
+                }
+            }
         }
 
         protected override void Dispose(bool disposing)

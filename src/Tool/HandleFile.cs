@@ -905,9 +905,8 @@ namespace SunlightParalleObservation.Tool
             catch (Exception ex)
             {
                 Log.writeErrLog(ex);
+                throw;
             }
-            // The path is returned even when zipping fails, because the error is logged and
-            // swallowed here.
             return filePath;
         }
         #endregion
