@@ -45,6 +45,24 @@ namespace SunlightParalleObservation
                     tbStationID.Focus();
                     return;
                 }
+                if (tbLatitude_h.Text == "")//纬度
+                {
+                    MessageBox.Show("纬度不得为空！");
+                    tbLatitude_h.Focus();
+                    return;
+                }
+                if (tbLatitude_m.Text == "")//纬度
+                {
+                    MessageBox.Show("纬度(分)不得为空！");
+                    tbLatitude_m.Focus();
+                    return;
+                }
+                if (tbLatitude_s.Text == "")//纬度
+                {
+                    MessageBox.Show("纬度(秒)不得为空！");
+                    tbLatitude_s.Focus();
+                    return;
+                }
                 if (tbLongitude_h.Text == "")//经度
                 {
                     MessageBox.Show("经度不得为空！");

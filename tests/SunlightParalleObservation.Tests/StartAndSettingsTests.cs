@@ -107,11 +107,14 @@ namespace SunlightParalleObservation.Tests
         }
 
         [Fact]
-        public void SaveRefusesAnIsosFolderThatDoesNotExistAndLeaveChecksTheStationId()
+        public void SaveRefusesAnEmptyLatitudeOrAnIsosFolderThatDoesNotExistAndLeaveChecksTheStationId()
         {
             Station.Reset(1);
             using (FormSetting form = FilledSettingForm(Station.IsosRoot + "-missing"))
             {
+                Station.Find<TextBox>(form, "tbLatitude_h").Text = "";
+                Assert.Equal(new[] { "纬度不得为空！" }, Station.Answer(() => Station.Find<Button>(form, "btSave").PerformClick()));
+                Station.Find<TextBox>(form, "tbLatitude_h").Text = "39";
                 Assert.Equal(new[] { "自动数据目录出错，本机并无此目录：" + Station.IsosRoot + "-missing，请改正。" }, Station.Answer(() => Station.Find<Button>(form, "btSave").PerformClick()));
                 Assert.False(File.Exists(Path.Combine(Station.RunDirectory, "Config", "Setting.xml")));
                 TextBox stationId = Station.Find<TextBox>(form, "tbStationID");
