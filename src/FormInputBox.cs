@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.ComponentModel;
 using System.Windows.Forms;
 using SunlightParalleObservation.Base;
@@ -119,8 +120,8 @@ namespace SunlightParalleObservation
                 }
                 Sunlight sunlight = new Sunlight();
                 sunlight.ObserveTime = this.dtpObsTime.Value.ToString("yyyy-MM-dd");
-                sunlight.Latitude = Setting.getLatitude.ToString().Replace(".", "");
-                sunlight.Longitude = Setting.getLongitude.ToString().Replace(".", "");
+                sunlight.Latitude = Setting.getLatitude.ToString(CultureInfo.InvariantCulture).Replace(".", "");
+                sunlight.Longitude = Setting.getLongitude.ToString(CultureInfo.InvariantCulture).Replace(".", "");
                 sunlight.StationHight = (Setting.getStationHight * 10).ToString().PadLeft(5, '0');
                 sunlight.BaroceptorHight = (Setting.getBaroceptorHight * 10).ToString().PadLeft(5, '0');
                 sunlight.Model = "1";

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -105,8 +106,8 @@ namespace SunlightParalleObservation
                 // to decimal degrees: 116°5′3″ becomes "116.0503" and is stored as 116.0503.
                 // Minutes and seconds are padded to two digits so that 5′ is not read as 50′.
                 // Latitude uses the same packing on the next line.
-                Setting.setLongitude = float.Parse((tbLongitude_h.Text.Length < 2 ? tbLongitude_h.Text.PadLeft(2, '0') : tbLongitude_h.Text) + "." + (tbLongitude_m.Text.Length < 2 ? tbLongitude_m.Text.PadLeft(2, '0') : tbLongitude_m.Text) + (tbLongitude_s.Text.Length < 2 ? tbLongitude_s.Text.PadLeft(2, '0') : tbLongitude_s.Text));
-                Setting.setLatitude = float.Parse((tbLatitude_h.Text.Length < 2 ? tbLatitude_h.Text.PadLeft(2, '0') : tbLatitude_h.Text) + "." + (tbLatitude_m.Text.Length < 2 ? tbLatitude_m.Text.PadLeft(2, '0') : tbLatitude_m.Text) + (tbLatitude_s.Text.Length < 2 ? tbLatitude_s.Text.PadLeft(2, '0') : tbLatitude_s.Text));
+                Setting.setLongitude = float.Parse((tbLongitude_h.Text.Length < 2 ? tbLongitude_h.Text.PadLeft(2, '0') : tbLongitude_h.Text) + "." + (tbLongitude_m.Text.Length < 2 ? tbLongitude_m.Text.PadLeft(2, '0') : tbLongitude_m.Text) + (tbLongitude_s.Text.Length < 2 ? tbLongitude_s.Text.PadLeft(2, '0') : tbLongitude_s.Text), CultureInfo.InvariantCulture);
+                Setting.setLatitude = float.Parse((tbLatitude_h.Text.Length < 2 ? tbLatitude_h.Text.PadLeft(2, '0') : tbLatitude_h.Text) + "." + (tbLatitude_m.Text.Length < 2 ? tbLatitude_m.Text.PadLeft(2, '0') : tbLatitude_m.Text) + (tbLatitude_s.Text.Length < 2 ? tbLatitude_s.Text.PadLeft(2, '0') : tbLatitude_s.Text), CultureInfo.InvariantCulture);
                 // A "/" in the sensor altitude means no value was entered; it is stored as the
                 // sentinel 9999, which the load step turns back into "/////".
                 if (!tbBaroceptorHight.Text.Contains("/"))
@@ -224,7 +225,7 @@ namespace SunlightParalleObservation
                 // The stored D.MMSS float is split back into degrees and a four-digit MMSS tail.
                 // Float formatting drops trailing zeros, so 116.0500 prints as "116.05" and the
                 // tail must be right-padded to four digits before minutes and seconds are cut out.
-                string[] LongSp = Setting.getLongitude.ToString().Split('.');
+                string[] LongSp = Setting.getLongitude.ToString(CultureInfo.InvariantCulture).Split('.');
                 if (LongSp.Count() > 1)
                 {
                     if (LongSp[1].Length < 4)
@@ -240,7 +241,7 @@ namespace SunlightParalleObservation
                     // 0′0″.
                     LongSp = new string[] { LongSp[0], "0000" };
                 }
-                string[] LatSp = Setting.getLatitude.ToString().Split('.');
+                string[] LatSp = Setting.getLatitude.ToString(CultureInfo.InvariantCulture).Split('.');
                 if (LatSp.Count() > 1)
                 {
                     if (LatSp[1].Length < 4)

@@ -7,6 +7,7 @@
  * are read elsewhere as minutes; the Arr getters split them into the degree and minute strings
  * SunTime expects.
  */
+using System.Globalization;
 using System.IO;
 
 namespace SunlightParalleObservation.Base
@@ -201,7 +202,7 @@ namespace SunlightParalleObservation.Base
                 {
                     // The float's text is split at the point: 116.25 gives {"116", "25"}, which
                     // SunTime reads as 116° 25′, and a whole value such as 116 gives only {"116"}.
-                    LongitudeArr = Longitude.ToString().Split('.');
+                    LongitudeArr = Longitude.ToString(CultureInfo.InvariantCulture).Split('.');
                 }
                 return LongitudeArr;
             }
@@ -216,7 +217,7 @@ namespace SunlightParalleObservation.Base
             {
                 if (Latitude != 0)
                 {
-                    LatitudeArr = Latitude.ToString().Split('.');
+                    LatitudeArr = Latitude.ToString(CultureInfo.InvariantCulture).Split('.');
                 }
                 return LatitudeArr;
             }

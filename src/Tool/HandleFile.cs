@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.Globalization;
 using System.IO;
 using System.Xml.Linq;
 using SunlightParalleObservation.Base;
@@ -83,18 +84,18 @@ namespace SunlightParalleObservation.Tool
                                 Setting.setStationID = valueList[0].value.ToString();
                                 break;
                             case 1:
-                                // float.Parse uses the current culture, so a value written with a
-                                // different decimal separator fails to parse here.
-                                Setting.setBaroceptorHight = float.Parse(valueList[0].value.ToString());
+                                // The file holds the numbers as XElement wrote them, with a point
+                                // whatever the culture, so they are parsed the same way.
+                                Setting.setBaroceptorHight = float.Parse(valueList[0].value.ToString(), CultureInfo.InvariantCulture);
                                 break;
                             case 2:
-                                Setting.setStationHight = float.Parse(valueList[0].value.ToString());
+                                Setting.setStationHight = float.Parse(valueList[0].value.ToString(), CultureInfo.InvariantCulture);
                                 break;
                             case 3:
-                                Setting.setLongitude = float.Parse(valueList[0].value.ToString());
+                                Setting.setLongitude = float.Parse(valueList[0].value.ToString(), CultureInfo.InvariantCulture);
                                 break;
                             case 4:
-                                Setting.setLatitude = float.Parse(valueList[0].value.ToString());
+                                Setting.setLatitude = float.Parse(valueList[0].value.ToString(), CultureInfo.InvariantCulture);
                                 break;
                             case 5:
                                 Setting.setISOSRootPath = valueList[0].value.ToString();
@@ -427,8 +428,8 @@ namespace SunlightParalleObservation.Tool
                     Sunlight E = new Sunlight(true);
 
                     #region 读取setting配置信息
-                    E.Latitude = Setting.getLatitude.ToString().Replace(".", "");
-                    E.Longitude = Setting.getLongitude.ToString().Replace(".", "");
+                    E.Latitude = Setting.getLatitude.ToString(CultureInfo.InvariantCulture).Replace(".", "");
+                    E.Longitude = Setting.getLongitude.ToString(CultureInfo.InvariantCulture).Replace(".", "");
                     // The height is stored in tenths, padded to five digits: 12.3 → "123" →
                     // "00123". A height that is not a whole number of tenths gives a longer
                     // string, because float ToString can print a fraction.
@@ -508,8 +509,8 @@ namespace SunlightParalleObservation.Tool
                     Sunlight E = new Sunlight(true);
 
                     #region 读取setting配置信息
-                    E.Latitude = Setting.getLatitude.ToString().Replace(".", "");
-                    E.Longitude = Setting.getLongitude.ToString().Replace(".", "");
+                    E.Latitude = Setting.getLatitude.ToString(CultureInfo.InvariantCulture).Replace(".", "");
+                    E.Longitude = Setting.getLongitude.ToString(CultureInfo.InvariantCulture).Replace(".", "");
                     E.StationHight = (Setting.getStationHight * 10).ToString().PadLeft(5, '0');
                     E.BaroceptorHight = (Setting.getBaroceptorHight * 10).ToString().PadLeft(5, '0');
                     //清空小时值和日值
@@ -640,8 +641,8 @@ namespace SunlightParalleObservation.Tool
                             string[] valueArray = reader.ReadToEnd().Split(new char[] { ' ', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
                             //得到观测时间
                             E.ObserveTime = valueArray[4].Substring(0, 4) + "-" + valueArray[4].Substring(4, 2) + "-" + valueArray[4].Substring(6, 2);
-                            E.Latitude = Setting.getLatitude.ToString().Replace(".", "");
-                            E.Longitude = Setting.getLongitude.ToString().Replace(".", "");
+                            E.Latitude = Setting.getLatitude.ToString(CultureInfo.InvariantCulture).Replace(".", "");
+                            E.Longitude = Setting.getLongitude.ToString(CultureInfo.InvariantCulture).Replace(".", "");
                             E.StationHight = (Setting.getStationHight * 10).ToString().PadLeft(5, '0');
                             E.BaroceptorHight = (Setting.getBaroceptorHight * 10).ToString().PadLeft(5, '0');
                             E.Time = "";
@@ -669,8 +670,8 @@ namespace SunlightParalleObservation.Tool
                     E.DayValue = "///";
                     //经度
                     //纬度
-                    E.Longitude = Setting.getLongitude.ToString().Replace(".", "");
-                    E.Latitude = Setting.getLatitude.ToString().Replace(".", "");
+                    E.Longitude = Setting.getLongitude.ToString(CultureInfo.InvariantCulture).Replace(".", "");
+                    E.Latitude = Setting.getLatitude.ToString(CultureInfo.InvariantCulture).Replace(".", "");
                     E.StationHight = (Setting.getStationHight * 10).ToString().PadLeft(5, '0');
                     E.BaroceptorHight = (Setting.getBaroceptorHight * 10).ToString().PadLeft(5, '0');
                     Tip.Add("【缺少文件】缺少人工数据文件：");
@@ -721,7 +722,7 @@ namespace SunlightParalleObservation.Tool
                     writer.Write(Setting.getStationID);
                     writer.Write(" ");
                     string Latitude = "";
-                    string[] strSplit = Setting.getLatitude.ToString().Split('.');
+                    string[] strSplit = Setting.getLatitude.ToString(CultureInfo.InvariantCulture).Split('.');
                     // Latitude becomes two integer digits and four decimal digits: 31.5 → "31" +
                     // "5000" = "315000". If there are more than four decimal digits, the string is
                     // longer.
@@ -739,7 +740,7 @@ namespace SunlightParalleObservation.Tool
 
                     writer.Write(" ");
                     string Longitude = "";
-                    strSplit = Setting.getLongitude.ToString().Split('.');
+                    strSplit = Setting.getLongitude.ToString(CultureInfo.InvariantCulture).Split('.');
                     if (strSplit.Count() > 1)
                     {
                         strSplit[0] = strSplit[0].PadLeft(3, '0');

@@ -299,7 +299,7 @@ namespace SunlightParalleObservation.Tool
                 {
                     // Without the true-solar-time correction, both times move by the same
                     // whole-minute longitude offset.
-                    int sunTime = CalTotalMinute(Longitude[0], Longitude[1]);
+                    int sunTime = CalTotalMinute(Longitude[0], Longitude[1].Substring(0, 2));
                     start = DateTime.Parse(dt.ToString("yyyy-MM-dd " + SunRiseTime)).AddMinutes(sunTime);
                     end = DateTime.Parse(dt.ToString("yyyy-MM-dd " + SunSetTime)).AddMinutes(sunTime);
                 }

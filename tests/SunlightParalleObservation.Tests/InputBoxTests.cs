@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using SunlightParalleObservation.Base;
+using SunlightParalleObservation.Tool;
 using Xunit;
 using Model = SunlightParalleObservation.Tool.DataBase<System.Collections.Generic.List<SunlightParalleObservation.Base.Sunlight>>.Model;
 
@@ -59,20 +60,30 @@ namespace SunlightParalleObservation.Tests
             }
         }
 
+        private static void AssertLongestDay(FormInputBox form, DateTime date)
+        {
+            Assert.Empty(Station.Answer(() => Station.Find<DateTimePicker>(form, "dtpObsTime").Value = date));
+            string[] parts = Station.Find<Label>(form, "lSunTime").Text.Split('：', ' ', '（');
+            TimeSpan sunrise = TimeSpan.Parse(parts[1]);
+            TimeSpan sunset = TimeSpan.Parse(parts.First(p => p.StartsWith("1")));
+            // True solar noon is 12:00, and at 40° north the longest day lasts about 15 hours.
+            Assert.InRange((sunrise + sunset).TotalMinutes, 24 * 60 - 5, 24 * 60 + 5);
+            Assert.InRange((sunset - sunrise).TotalHours, 14.7, 15.3);
+        }
+
         [Fact]
         public void SunriseAndSunsetAreInTrueSolarTime()
         {
             Station.Reset(1);
             using (FormInputBox form = Shown())
             {
-                Station.Find<DateTimePicker>(form, "dtpObsTime").Value = new DateTime(2026, 6, 21);
-                string[] parts = Station.Find<Label>(form, "lSunTime").Text.Split('：', ' ', '（');
-                TimeSpan sunrise = TimeSpan.Parse(parts[1]);
-                TimeSpan sunset = TimeSpan.Parse(parts.First(p => p.StartsWith("1")));
-                // True solar noon is 12:00, and at 40° north the longest day lasts about 15 hours.
-                Assert.InRange((sunrise + sunset).TotalMinutes, 24 * 60 - 5, 24 * 60 + 5);
-                Assert.InRange((sunset - sunrise).TotalHours, 14.7, 15.3);
+                AssertLongestDay(form, new DateTime(2026, 6, 21));
+                Station.InCulture("de-DE", () => AssertLongestDay(form, new DateTime(2026, 6, 22)));
             }
+            // Without the true-solar-time correction the times move only by the station's
+            // longitude offset from 120°, which puts noon near 12:00 local mean time.
+            SunTimeResult mean = new SunTime().GetSunTime(new DateTime(2026, 6, 21), new[] { "116", "28" }, new[] { "39", "57" }, false);
+            Assert.InRange((mean.SunriseTime.TimeOfDay + mean.SunsetTime.TimeOfDay).TotalMinutes, 24 * 60 - 10, 24 * 60 + 10);
         }
 
         private static void EnterHours(FormInputBox form, Dictionary<int, string> hours)
@@ -93,7 +104,8 @@ namespace SunlightParalleObservation.Tests
                 Assert.Single(Station.Day(Yesterday, Model.Auto));
                 Assert.Empty(Station.Day(Yesterday, Model.Manual));
                 EnterHours(form, new Dictionary<int, string> { { 8, "05" }, { 9, "10" }, { 10, "7" } });
-                Assert.Empty(Station.Answer(() => Station.Find<Button>(form, "btSave").PerformClick()));
+                // The coordinates are stored without their point, also where decimals take a comma.
+                Station.InCulture("de-DE", () => Assert.Empty(Station.Answer(() => Station.Find<Button>(form, "btSave").PerformClick())));
                 Sunlight manual = Station.Day(Yesterday, Model.Manual).Single();
                 Assert.Equal("1", manual.Model);
                 Assert.Equal(Yesterday.ToString("yyyy-MM-dd"), manual.ObserveTime);

@@ -107,8 +107,8 @@ namespace SunlightParalleObservation.Tests
                 Assert.Equal("SA", lines[1]);
                 Assert.Equal("SM", lines[32]);
                 Assert.EndsWith(" ///,.", lines[4]);
-                Click(form, "btReissue");
-                Assert.EndsWith(" CCA", File.ReadLines(Issued("*-202611-CCA.txt").Single()).First());
+                Station.InCulture("de-DE", () => Click(form, "btReissue"));
+                Assert.Equal("54511 395700 1162800 00313 00325 2026 11 CCA", File.ReadLines(Issued("*-202611-CCA.txt").Single()).First());
             }
         }
 

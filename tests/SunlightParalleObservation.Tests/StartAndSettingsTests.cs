@@ -104,6 +104,22 @@ namespace SunlightParalleObservation.Tests
                 Assert.Equal("/////", Station.Find<TextBox>(form, "tbBaroceptorHight").Text);
                 Assert.Equal("05", Station.Find<TextBox>(form, "tbLatitude_s").Text);
             }
+            // Where decimals are written with a comma, the file and the form keep the same values.
+            Station.InCulture("de-DE", () =>
+            {
+                using (FormSetting form = FilledSettingForm(Station.IsosRoot))
+                {
+                    Station.Find<TextBox>(form, "tbStationHight").Text = "31,3";
+                    Assert.Equal(new[] { "保存成功" }, Station.Answer(() => Station.Find<Button>(form, "btSave").PerformClick()));
+                    XElement xml = XElement.Load(Path.Combine(Station.RunDirectory, "Config", "Setting.xml"));
+                    Assert.Equal("116.28", xml.Element("经度").Value);
+                    Assert.Equal("31.3", xml.Element("观测场海拔高度").Value);
+                    Assert.Equal("116", Station.Find<TextBox>(form, "tbLongitude_h").Text);
+                    Assert.Equal("28", Station.Find<TextBox>(form, "tbLongitude_m").Text);
+                    Assert.Equal("39", Station.Find<TextBox>(form, "tbLatitude_h").Text);
+                    Assert.Equal("31,3", Station.Find<TextBox>(form, "tbStationHight").Text);
+                }
+            });
         }
 
         [Fact]
