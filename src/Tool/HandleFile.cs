@@ -74,8 +74,8 @@ namespace SunlightParalleObservation.Tool
                     XElement element = XElement.Load(Setting.getSettingXmlFilePath);
                     for (int i = 0; i < Name.Count(); i++)
                     {
-                        List<AnonType<string>> valueList = element.Elements(Name[i]).Select(element1 =>
-                            new AnonType<string>(element1.Value)).ToList();
+                        var valueList = element.Elements(Name[i]).Select(element1 =>
+                            new { value = element1.Value }).ToList();
                         switch (i)
                         {
                             case 0:
