@@ -34,22 +34,9 @@ namespace SunlightParalleObservation
                 if (DateTime.Now < new DateTime(this.dtpObsTime.Value.Year, this.dtpObsTime.Value.Month, 1).AddMonths(1).AddHours(8))
                 {
                     string format = "{0}年{1}月的日照观测数据整编文件需在{2}年{3}月1日08时后手动更正编发!";
-                    object[] objArray1 = new object[4]
-                    {
-            (object) this.dtpObsTime.Value.Year,
-            (object) this.dtpObsTime.Value.Month,
-            (object) this.dtpObsTime.Value.AddMonths(1).Year,
-            null
-                    };
-                    IFormatProvider formatProvider = (IFormatProvider)null;
-                    object[] objArray2 = objArray1;
-                    int index = 3;
-                    // The fourth placeholder gets the month after the chosen one, e.g. December
-                    // 2023 gives 2024年1月1日08时.
-                    int num1 = (int)this.dtpObsTime.Value.AddMonths(1).Month;
-                    objArray2[index] = (object)num1;
-                    string text = string.Format(formatProvider, format, objArray1);
-                    int num3 = (int)MessageBox.Show(text);
+                    // The last two placeholders are the year and month after the chosen one, e.g.
+                    // December 2023 gives 2024年1月1日08时.
+                    MessageBox.Show(string.Format(format, this.dtpObsTime.Value.Year, this.dtpObsTime.Value.Month, this.dtpObsTime.Value.AddMonths(1).Year, this.dtpObsTime.Value.AddMonths(1).Month));
                 }
                 else
                 {
@@ -252,19 +239,7 @@ namespace SunlightParalleObservation
             if (DateTime.Now < new DateTime(this.dtpObsTime.Value.Year, this.dtpObsTime.Value.Month, 1).AddMonths(1).AddHours(8))
             {
                 string format = "{0}年{1}月的日照自动观测分钟数据zip格式压缩文件需在{2}年{3}月1日08时后手动更正编发!";
-                object[] objArray1 = new object[4]
-                {
-          (object) this.dtpObsTime.Value.Year,
-          (object) this.dtpObsTime.Value.Month,
-          (object) this.dtpObsTime.Value.AddMonths(1).Year,
-          null
-                };
-                IFormatProvider formatProvider = (IFormatProvider)null;
-                object[] objArray2 = objArray1;
-                int index = 3;
-                int num1 = (int)this.dtpObsTime.Value.AddMonths(1).Month;
-                objArray2[index] = (object)num1;
-                int num2 = (int)MessageBox.Show(string.Format(formatProvider, format, objArray1));
+                MessageBox.Show(string.Format(format, this.dtpObsTime.Value.Year, this.dtpObsTime.Value.Month, this.dtpObsTime.Value.AddMonths(1).Year, this.dtpObsTime.Value.AddMonths(1).Month));
             }
             else
             {
