@@ -31,7 +31,7 @@ namespace SunlightParalleObservation
             catch (Exception ex)
             {
                 Log.writeErrLog(ex);
-                int num = (int)MessageBox.Show(ex.Message);
+                MessageBox.Show(ex.Message);
             }
         }
 

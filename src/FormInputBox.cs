@@ -37,7 +37,7 @@ namespace SunlightParalleObservation
             this.gbManual.Enabled = Setting.getModel == 1;
             HandleFile.ConventionalDatabase(DateTime.Now.Date.AddDays(-1));
             this.timerImport.Start();
-            this.dtpObsTime_ValueChanged((object)null, (EventArgs)null);
+            this.dtpObsTime_ValueChanged(null, null);
         }
 
         /// <summary>
@@ -83,16 +83,16 @@ namespace SunlightParalleObservation
                 dataTable.Columns.Add("日累计");
                 dataTable.Columns.Add("自动/人工");
                 foreach (Sunlight sunlight in autoData)
-                    dataTable.Rows.Add((object)sunlight.ObserveTime, (object)sunlight.HourValue, (object)sunlight.DayValue, (object)sunlight.Model);
+                    dataTable.Rows.Add(sunlight.ObserveTime, sunlight.HourValue, sunlight.DayValue, sunlight.Model);
                 foreach (Sunlight sunlight in manualData)
-                    dataTable.Rows.Add((object)sunlight.ObserveTime, (object)sunlight.HourValue, (object)sunlight.DayValue, (object)sunlight.Model);
-                this.dgvOutputBox.DataSource = (object)dataTable;
+                    dataTable.Rows.Add(sunlight.ObserveTime, sunlight.HourValue, sunlight.DayValue, sunlight.Model);
+                this.dgvOutputBox.DataSource = dataTable;
                 this.dgvOutputBox.Columns["小时数据"].Width = 600;
             }
             catch (Exception ex)
             {
                 Log.writeErrLog(ex);
-                int num = (int)MessageBox.Show(ex.Message);
+                MessageBox.Show(ex.Message);
             }
             return manualData;
         }
@@ -111,7 +111,7 @@ namespace SunlightParalleObservation
                     int hour;
                     if (!int.TryParse(this.tbHour[i].Text.Trim(), out hour) || hour < 0 || hour > 10)
                     {
-                        int num = (int)MessageBox.Show(string.Format("{0}-{1}时的日照时数须为0~10的整数（单位：0.1小时）！", i, i + 1));
+                        MessageBox.Show(string.Format("{0}-{1}时的日照时数须为0~10的整数（单位：0.1小时）！", i, i + 1));
                         this.tbHour[i].Focus();
                         return;
                     }
@@ -134,7 +134,7 @@ namespace SunlightParalleObservation
             catch (Exception ex)
             {
                 Log.writeErrLog(ex);
-                int num = (int)MessageBox.Show(ex.Message);
+                MessageBox.Show(ex.Message);
             }
         }
 

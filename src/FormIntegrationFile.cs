@@ -29,7 +29,6 @@ namespace SunlightParalleObservation
         {
             try
             {
-                string path;
                 // Reissue is refused until 08:00 on the 1st of the month after the one picked.
                 if (DateTime.Now < new DateTime(this.dtpObsTime.Value.Year, this.dtpObsTime.Value.Month, 1).AddMonths(1).AddHours(8))
                 {
@@ -40,14 +39,14 @@ namespace SunlightParalleObservation
                 }
                 else
                 {
-                    path = Setting.getRunDirectoryPath + "\\Config\\补发说明.txt";
+                    string path = Setting.getRunDirectoryPath + "\\Config\\补发说明.txt";
                     // The last argument makes the Help button in the dialog open the reissue notes
                     // text file under Config.
-                    if (MessageBox.Show("确定补发" + (object)this.dtpObsTime.Value.Month + "月的日照整编文件吗？", " 提示", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, (MessageBoxOptions)0, path) == DialogResult.OK)
+                    if (MessageBox.Show("确定补发" + this.dtpObsTime.Value.Month + "月的日照整编文件吗？", " 提示", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, (MessageBoxOptions)0, path) == DialogResult.OK)
                     {
                         // Analysis starts on day 1 at midnight, whatever day is chosen in the
                         // picker, so the day loop covers the whole month.
-                        DateTime obsTime = Convert.ToDateTime(string.Format("{0}-{1}-01 00:00:00", (object)this.dtpObsTime.Value.Year, (object)this.dtpObsTime.Value.Month));
+                        DateTime obsTime = Convert.ToDateTime(string.Format("{0}-{1}-01 00:00:00", this.dtpObsTime.Value.Year, this.dtpObsTime.Value.Month));
                         StringBuilder stringBuilder = new StringBuilder();
                         List<Sunlight> sunlightList = DataBase<List<Sunlight>>.GetSunlight(obsTime, DataBase<List<Sunlight>>.Duration.Month, DataBase<List<Sunlight>>.Model.Auto);
                         // Each calendar day is matched against ObserveTime as a "yyyy-MM-dd"
@@ -58,18 +57,18 @@ namespace SunlightParalleObservation
                             bool flag = false;
                             foreach (Sunlight sunlight in sunlightList)
                             {
-                                if (sunlight.ObserveTime == obsTime.AddDays((double)day).ToString("yyyy-MM-dd"))
+                                if (sunlight.ObserveTime == obsTime.AddDays(day).ToString("yyyy-MM-dd"))
                                 {
                                     flag = true;
                                     break;
                                 }
                             }
                             if (!flag)
-                                stringBuilder.Append("· " + obsTime.AddDays((double)day).ToString("yyyy-MM-dd") + "\n");
+                                stringBuilder.Append("· " + obsTime.AddDays(day).ToString("yyyy-MM-dd") + "\n");
                         }
                         // A non-empty list of missing dates needs the user to confirm; Cancel
                         // stops before any file is written.
-                        if (stringBuilder.ToString().Count<char>() != 0 && MessageBox.Show(obsTime.Month.ToString() + "月份【日照自动观测分钟数据文件】缺少以下日期数据，这会导致整编文件出现缺测。如果你确定ISOS目录下有这些文件，可“补调入库”后再试，确定继续编发吗？\n" + stringBuilder.ToString(), "提示", MessageBoxButtons.OKCancel) != DialogResult.OK)
+                        if (stringBuilder.ToString().Count() != 0 && MessageBox.Show(obsTime.Month.ToString() + "月份【日照自动观测分钟数据文件】缺少以下日期数据，这会导致整编文件出现缺测。如果你确定ISOS目录下有这些文件，可“补调入库”后再试，确定继续编发吗？\n" + stringBuilder.ToString(), "提示", MessageBoxButtons.OKCancel) != DialogResult.OK)
                             return;
                         // The manual data check only runs when Setting.getModel is 0; any other
                         // value goes straight to compiling from the automatic data.
@@ -82,16 +81,16 @@ namespace SunlightParalleObservation
                                 bool flag = false;
                                 foreach (Sunlight sunlight in list)
                                 {
-                                    if (sunlight.ObserveTime == obsTime.AddDays((double)day).ToString("yyyy-MM-dd"))
+                                    if (sunlight.ObserveTime == obsTime.AddDays(day).ToString("yyyy-MM-dd"))
                                     {
                                         flag = true;
                                         break;
                                     }
                                 }
                                 if (!flag)
-                                    stringBuilder.Append("· " + obsTime.AddDays((double)day).ToString("yyyy-MM-dd") + "\n");
+                                    stringBuilder.Append("· " + obsTime.AddDays(day).ToString("yyyy-MM-dd") + "\n");
                             }
-                            if (stringBuilder.ToString().Count<char>() != 0 && MessageBox.Show(obsTime.Month.ToString() + "月份【人工日照数据】缺少以下日期数据，这会导致整编文件出现缺测。你可以补调入库（自动模式）或人工输入（人工模式）后再试，确定继续编发吗？\n" + stringBuilder.ToString(), "提示", MessageBoxButtons.OKCancel) != DialogResult.OK)
+                            if (stringBuilder.ToString().Count() != 0 && MessageBox.Show(obsTime.Month.ToString() + "月份【人工日照数据】缺少以下日期数据，这会导致整编文件出现缺测。你可以补调入库（自动模式）或人工输入（人工模式）后再试，确定继续编发吗？\n" + stringBuilder.ToString(), "提示", MessageBoxButtons.OKCancel) != DialogResult.OK)
                                 return;
                         }
                         // The original picker value is passed here, not the first-of-month
@@ -102,7 +101,7 @@ namespace SunlightParalleObservation
             }
             catch (Exception ex)
             {
-                int num = (int)MessageBox.Show(ex.Message.ToString());
+                MessageBox.Show(ex.Message.ToString());
                 Log.writeErrLog(ex);
             }
         }
@@ -118,11 +117,11 @@ namespace SunlightParalleObservation
             dataTable.Columns.Add("小时数据");
             dataTable.Columns.Add("日累计");
             dataTable.Columns.Add("自动/人工");
-            List<Sunlight> list = AutoData.Concat<Sunlight>((IEnumerable<Sunlight>)ManualData).ToList<Sunlight>();
+            List<Sunlight> list = AutoData.Concat(ManualData).ToList();
             int index = 0;
             // Rows with a null ObserveTime are removed in place. The index moves on only when
             // nothing was removed, so no row is skipped after a removal.
-            while (index < list.Count<Sunlight>())
+            while (index < list.Count())
             {
                 if (list[index].ObserveTime == null)
                     list.RemoveAt(index);
@@ -131,10 +130,10 @@ namespace SunlightParalleObservation
             }
             // Dates are ordered as strings. This matches calendar order only while every value
             // uses the same zero-padded form.
-            List<Sunlight> sunlightList = Enumerable.OrderBy<Sunlight, string>((IEnumerable<Sunlight>)list, (Func<Sunlight, string>)(u => u.ObserveTime)).ToList<Sunlight>();
+            List<Sunlight> sunlightList = list.OrderBy(u => u.ObserveTime).ToList();
             foreach (Sunlight sunlight in sunlightList)
-                dataTable.Rows.Add((object)sunlight.ObserveTime, (object)sunlight.HourValue, (object)sunlight.DayValue, (object)sunlight.Model);
-            this.dgvOutputBox.DataSource = (object)dataTable;
+                dataTable.Rows.Add(sunlight.ObserveTime, sunlight.HourValue, sunlight.DayValue, sunlight.Model);
+            this.dgvOutputBox.DataSource = dataTable;
             this.dgvOutputBox.Columns["小时数据"].Width = 600;
             this.lInfo.Text = "数据来自数据库:";
         }
@@ -149,9 +148,9 @@ namespace SunlightParalleObservation
             dataTable.Columns.Add("日期");
             dataTable.Columns.Add("文件名");
             dataTable.Columns.Add("自动/人工");
-            List<string> list = AutoFileList.Concat<string>((IEnumerable<string>)ManualFileList).ToList<string>();
+            List<string> list = AutoFileList.Concat(ManualFileList).ToList();
             int index = 0;
-            while (index < list.Count<string>())
+            while (index < list.Count())
             {
                 if (list[index].Contains("缺少"))
                     list.RemoveAt(index);
@@ -164,20 +163,20 @@ namespace SunlightParalleObservation
                 // The date comes from fixed character positions in the file name. Automatic names
                 // containing Z_SURF carry yyyyMMdd at offset 15, other names at offset 21. A
                 // shorter name throws here.
-                if (source[source.Count<string>() - 1].Contains("Z_SURF"))
+                if (source[source.Count() - 1].Contains("Z_SURF"))
                 {
-                    string str = source[source.Count<string>() - 1].Substring(15, 4) + "-" + source[source.Count<string>() - 1].Substring(19, 2) + "-" + source[source.Count<string>() - 1].Substring(21, 2);
+                    string str = source[source.Count() - 1].Substring(15, 4) + "-" + source[source.Count() - 1].Substring(19, 2) + "-" + source[source.Count() - 1].Substring(21, 2);
                     // The last column marks the source: "1" for an automatic file, "0" for a
                     // manual one.
-                    dataTable.Rows.Add((object)str, (object)source[source.Count<string>() - 1], (object)"1");
+                    dataTable.Rows.Add(str, source[source.Count() - 1], "1");
                 }
                 else
                 {
-                    string str = source[source.Count<string>() - 1].Substring(21, 4) + "-" + source[source.Count<string>() - 1].Substring(25, 2) + "-" + source[source.Count<string>() - 1].Substring(27, 2);
-                    dataTable.Rows.Add((object)str, (object)source[source.Count<string>() - 1], (object)"0");
+                    string str = source[source.Count() - 1].Substring(21, 4) + "-" + source[source.Count() - 1].Substring(25, 2) + "-" + source[source.Count() - 1].Substring(27, 2);
+                    dataTable.Rows.Add(str, source[source.Count() - 1], "0");
                 }
             }
-            this.dgvOutputBox.DataSource = (object)dataTable;
+            this.dgvOutputBox.DataSource = dataTable;
             this.dgvOutputBox.Columns["文件名"].Width = 600;
             this.lInfo.Text = "数据来自ISOS相应目录:";
         }
@@ -196,7 +195,7 @@ namespace SunlightParalleObservation
             }
             catch (Exception ex)
             {
-                int num = (int)MessageBox.Show(ex.Message);
+                MessageBox.Show(ex.Message);
                 Log.writeErrLog(ex);
             }
         }
@@ -207,19 +206,19 @@ namespace SunlightParalleObservation
             {
                 HandleFile.BatchDatabase(this.dtpObsTime.Value);
                 // Reloads the grid so the newly imported days show without picking the date again.
-                this.dtpObsTime_ValueChanged((object)null, (EventArgs)null);
-                int num = (int)MessageBox.Show("补调完成");
+                this.dtpObsTime_ValueChanged(null, null);
+                MessageBox.Show("补调完成");
             }
             catch (Exception ex)
             {
-                int num = (int)MessageBox.Show(ex.Message);
+                MessageBox.Show(ex.Message);
                 Log.writeErrLog(ex);
             }
         }
 
         private void FormIntegrationFile_Load(object sender, EventArgs e)
         {
-            this.dtpObsTime_ValueChanged((object)null, (EventArgs)null);
+            this.dtpObsTime_ValueChanged(null, null);
         }
 
         private void btFileList_Click(object sender, EventArgs e)
@@ -249,7 +248,7 @@ namespace SunlightParalleObservation
                 }
                 catch (Exception ex)
                 {
-                    int num = (int)MessageBox.Show(ex.Message);
+                    MessageBox.Show(ex.Message);
                 }
             }
         }

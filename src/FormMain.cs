@@ -39,56 +39,56 @@ namespace SunlightParalleObservation
                 {
                     tabPage2.Text = "台站参数";
                     tabPage2.Name = "tpSettingBox";
-                    this.tab.Controls.Add((Control)tabPage2);
+                    this.tab.Controls.Add(tabPage2);
                     FormSetting formSetting = new FormSetting();
-                    int num1 = (int)MessageBox.Show("首次安装，请输入台站基本信息！");
+                    MessageBox.Show("首次安装，请输入台站基本信息！");
                     formSetting.FormBorderStyle = FormBorderStyle.None;
                     // A form cannot be added to a tab page as a control while it is top-level.
                     // TopLevel must be false before the Controls.Add call.
                     formSetting.TopLevel = false;
                     formSetting.Show();
-                    tabPage2.Controls.Add((Control)formSetting);
-                    FormMain.iBox = (FormInputBox)null;
+                    tabPage2.Controls.Add(formSetting);
+                    FormMain.iBox = null;
                 }
                 else
                 {
                     tabPage1.Text = "日照数据";
                     tabPage1.Name = "tpInputBox";
-                    this.tab.Controls.Add((Control)tabPage1);
+                    this.tab.Controls.Add(tabPage1);
                     iBox.FormBorderStyle = FormBorderStyle.None;
                     iBox.TopLevel = false;
                     iBox.Show();
-                    tabPage1.Controls.Add((Control)iBox);
+                    tabPage1.Controls.Add(iBox);
                     tabPage3.Text = "数据查询";
                     tabPage3.Name = "tpSelectBox";
-                    this.tab.Controls.Add((Control)tabPage3);
+                    this.tab.Controls.Add(tabPage3);
                     FormIntegrationFile integrationFile = new FormIntegrationFile();
                     integrationFile.FormBorderStyle = FormBorderStyle.None;
                     integrationFile.TopLevel = false;
                     integrationFile.Show();
-                    tabPage3.Controls.Add((Control)integrationFile);
+                    tabPage3.Controls.Add(integrationFile);
                     tabPage2.Text = "台站参数";
                     tabPage2.Name = "tpSettingBox";
-                    this.tab.Controls.Add((Control)tabPage2);
+                    this.tab.Controls.Add(tabPage2);
                     FormSetting formSetting = new FormSetting();
                     formSetting.FormBorderStyle = FormBorderStyle.None;
                     formSetting.TopLevel = false;
                     formSetting.Show();
-                    tabPage2.Controls.Add((Control)formSetting);
+                    tabPage2.Controls.Add(formSetting);
                     tabPage4.Text = "帮助";
                     tabPage4.Name = "tpHelpBox";
-                    this.tab.Controls.Add((Control)tabPage4);
+                    this.tab.Controls.Add(tabPage4);
                     FormHelp formHelp = new FormHelp(Base.Setting.getRunDirectoryPath + "\\Config\\使用说明.png");
                     formHelp.FormBorderStyle = FormBorderStyle.None;
                     formHelp.TopLevel = false;
                     formHelp.Show();
-                    tabPage4.Controls.Add((Control)formHelp);
+                    tabPage4.Controls.Add(formHelp);
                 }
             }
             catch (Exception ex)
             {
                 Log.writeErrLog(ex);
-                int num = (int)MessageBox.Show(ex.Message);
+                MessageBox.Show(ex.Message);
             }
         }
 
