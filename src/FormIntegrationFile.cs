@@ -54,16 +54,16 @@ namespace SunlightParalleObservation
                         // missing.
                         for (int day = 0; day < DateTime.DaysInMonth(obsTime.Year, obsTime.Month); ++day)
                         {
-                            bool flag = false;
+                            bool found = false;
                             foreach (Sunlight sunlight in sunlightList)
                             {
                                 if (sunlight.ObserveTime == obsTime.AddDays(day).ToString("yyyy-MM-dd"))
                                 {
-                                    flag = true;
+                                    found = true;
                                     break;
                                 }
                             }
-                            if (!flag)
+                            if (!found)
                                 stringBuilder.Append("· " + obsTime.AddDays(day).ToString("yyyy-MM-dd") + "\n");
                         }
                         // A non-empty list of missing dates needs the user to confirm; Cancel
@@ -78,16 +78,16 @@ namespace SunlightParalleObservation
                             List<Sunlight> list = DataBase<List<Sunlight>>.GetSunlight(obsTime, DataBase<List<Sunlight>>.Duration.Month, DataBase<List<Sunlight>>.Model.Manual);
                             for (int day = 0; day < DateTime.DaysInMonth(obsTime.Year, obsTime.Month); ++ day)
                             {
-                                bool flag = false;
+                                bool found = false;
                                 foreach (Sunlight sunlight in list)
                                 {
                                     if (sunlight.ObserveTime == obsTime.AddDays(day).ToString("yyyy-MM-dd"))
                                     {
-                                        flag = true;
+                                        found = true;
                                         break;
                                     }
                                 }
-                                if (!flag)
+                                if (!found)
                                     stringBuilder.Append("· " + obsTime.AddDays(day).ToString("yyyy-MM-dd") + "\n");
                             }
                             if (stringBuilder.ToString().Count() != 0 && MessageBox.Show(obsTime.Month.ToString() + "月份【人工日照数据】缺少以下日期数据，这会导致整编文件出现缺测。你可以补调入库（自动模式）或人工输入（人工模式）后再试，确定继续编发吗？\n" + stringBuilder.ToString(), "提示", MessageBoxButtons.OKCancel) != DialogResult.OK)
@@ -189,9 +189,9 @@ namespace SunlightParalleObservation
         {
             try
             {
-                List<Sunlight> sunlightList1 = DataBase<List<Sunlight>>.GetSunlight(this.dtpObsTime.Value, DataBase<List<Sunlight>>.Duration.Month, DataBase<List<Sunlight>>.Model.Auto);
-                List<Sunlight> sunlightList2 = DataBase<List<Sunlight>>.GetSunlight(this.dtpObsTime.Value, DataBase<List<Sunlight>>.Duration.Month, DataBase<List<Sunlight>>.Model.Manual);
-                this.DBShowDGV(sunlightList1, sunlightList2);
+                List<Sunlight> autoData = DataBase<List<Sunlight>>.GetSunlight(this.dtpObsTime.Value, DataBase<List<Sunlight>>.Duration.Month, DataBase<List<Sunlight>>.Model.Auto);
+                List<Sunlight> manualData = DataBase<List<Sunlight>>.GetSunlight(this.dtpObsTime.Value, DataBase<List<Sunlight>>.Duration.Month, DataBase<List<Sunlight>>.Model.Manual);
+                this.DBShowDGV(autoData, manualData);
             }
             catch (Exception ex)
             {

@@ -26,10 +26,10 @@ namespace SunlightParalleObservation
         {
             try
             {
-                TabPage tabPage1 = new TabPage();
-                TabPage tabPage2 = new TabPage();
-                TabPage tabPage3 = new TabPage();
-                TabPage tabPage4 = new TabPage();
+                TabPage tpInputBox = new TabPage();
+                TabPage tpSettingBox = new TabPage();
+                TabPage tpSelectBox = new TabPage();
+                TabPage tpHelpBox = new TabPage();
                 // The run directory must be set before the settings XML is read and before any
                 // Config paths are built from it.
                 Base.Setting.setRunDirectoryPath = Application.StartupPath;
@@ -37,9 +37,9 @@ namespace SunlightParalleObservation
                 // station settings tab is shown, so the user must enter station details first.
                 if (!HandleFile.readSettingXml())
                 {
-                    tabPage2.Text = "台站参数";
-                    tabPage2.Name = "tpSettingBox";
-                    this.tab.Controls.Add(tabPage2);
+                    tpSettingBox.Text = "台站参数";
+                    tpSettingBox.Name = "tpSettingBox";
+                    this.tab.Controls.Add(tpSettingBox);
                     FormSetting formSetting = new FormSetting();
                     MessageBox.Show("首次安装，请输入台站基本信息！");
                     formSetting.FormBorderStyle = FormBorderStyle.None;
@@ -47,42 +47,42 @@ namespace SunlightParalleObservation
                     // TopLevel must be false before the Controls.Add call.
                     formSetting.TopLevel = false;
                     formSetting.Show();
-                    tabPage2.Controls.Add(formSetting);
+                    tpSettingBox.Controls.Add(formSetting);
                     FormMain.iBox = null;
                 }
                 else
                 {
-                    tabPage1.Text = "日照数据";
-                    tabPage1.Name = "tpInputBox";
-                    this.tab.Controls.Add(tabPage1);
+                    tpInputBox.Text = "日照数据";
+                    tpInputBox.Name = "tpInputBox";
+                    this.tab.Controls.Add(tpInputBox);
                     iBox.FormBorderStyle = FormBorderStyle.None;
                     iBox.TopLevel = false;
                     iBox.Show();
-                    tabPage1.Controls.Add(iBox);
-                    tabPage3.Text = "数据查询";
-                    tabPage3.Name = "tpSelectBox";
-                    this.tab.Controls.Add(tabPage3);
+                    tpInputBox.Controls.Add(iBox);
+                    tpSelectBox.Text = "数据查询";
+                    tpSelectBox.Name = "tpSelectBox";
+                    this.tab.Controls.Add(tpSelectBox);
                     FormIntegrationFile integrationFile = new FormIntegrationFile();
                     integrationFile.FormBorderStyle = FormBorderStyle.None;
                     integrationFile.TopLevel = false;
                     integrationFile.Show();
-                    tabPage3.Controls.Add(integrationFile);
-                    tabPage2.Text = "台站参数";
-                    tabPage2.Name = "tpSettingBox";
-                    this.tab.Controls.Add(tabPage2);
+                    tpSelectBox.Controls.Add(integrationFile);
+                    tpSettingBox.Text = "台站参数";
+                    tpSettingBox.Name = "tpSettingBox";
+                    this.tab.Controls.Add(tpSettingBox);
                     FormSetting formSetting = new FormSetting();
                     formSetting.FormBorderStyle = FormBorderStyle.None;
                     formSetting.TopLevel = false;
                     formSetting.Show();
-                    tabPage2.Controls.Add(formSetting);
-                    tabPage4.Text = "帮助";
-                    tabPage4.Name = "tpHelpBox";
-                    this.tab.Controls.Add(tabPage4);
+                    tpSettingBox.Controls.Add(formSetting);
+                    tpHelpBox.Text = "帮助";
+                    tpHelpBox.Name = "tpHelpBox";
+                    this.tab.Controls.Add(tpHelpBox);
                     FormHelp formHelp = new FormHelp(Base.Setting.getRunDirectoryPath + "\\Config\\使用说明.png");
                     formHelp.FormBorderStyle = FormBorderStyle.None;
                     formHelp.TopLevel = false;
                     formHelp.Show();
-                    tabPage4.Controls.Add(formHelp);
+                    tpHelpBox.Controls.Add(formHelp);
                 }
             }
             catch (Exception ex)
