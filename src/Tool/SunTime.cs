@@ -162,14 +162,12 @@ namespace SunlightParalleObservation.Tool
                 JDays -= TimeZ;
                 double t = JDays / 36525;
                 double lat = sunLat(t);
-                // coslat receives the sine of lat and sinlat the cosine; ra and dec below use them
-                // in exactly that role.
-                double coslat = Math.Sin(lat);
-                double sinlat = Math.Cos(lat);
+                double sinlat = Math.Sin(lat);
+                double coslat = Math.Cos(lat);
                 double st = 2 * Math.PI * (0.779057273264 + 1.0027378119113546 * JDays) + (0.014506 + 4612.15739966 * t + 1.39667721 * t * t) / rad;
                 double d = (84381.406 - 46.836769 * t) / rad;
-                double ra = Math.Atan2(coslat * Math.Cos(d), sinlat);
-                double dec = Math.Asin(Math.Sin(d) * coslat);
+                double ra = Math.Atan2(sinlat * Math.Cos(d), coslat);
+                double dec = Math.Asin(Math.Sin(d) * sinlat);
                 // Cosine of the hour angle at which the Sun stands 3000 arc-seconds (50
                 // arc-minutes) below the horizon at this latitude.
                 double cosRD = (Math.Sin(-3000 / rad) - Math.Sin(Latitude) * Math.Sin(dec)) / (Math.Cos(Latitude) * Math.Cos(dec));
@@ -328,12 +326,12 @@ namespace SunlightParalleObservation.Tool
                 double drs;
                 //太阳赤纬
                 double L, g;
-                double s = Convert.ToDouble(ddt.Hour + ddt.Minute / 60.0);
+                double s = ddt.Hour + ddt.Minute / 60.0;
                 //格林尼治平均太阳时-转换后时区
                 g = (s - rst) / 24.0;
                 // L depends only on the year: for 2021, 36 years after 1985, it is 79.6764 +
                 // 8.7192 − 9 = 79.3956, where the 9 comes from the integer division 36 / 4.
-                L = 79.6764 + 0.2422 * (ddt.Year - 1985) - Convert.ToInt32((ddt.Year - 1985) / 4);
+                L = 79.6764 + 0.2422 * (ddt.Year - 1985) - (ddt.Year - 1985) / 4;
                 double sinR, cosR;
                 // sinR and cosR hold the same angle, a yearly phase built from the day of the
                 // year, the UT day fraction g and L.
