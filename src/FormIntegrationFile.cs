@@ -159,21 +159,21 @@ namespace SunlightParalleObservation
             }
             foreach (string path in list)
             {
-                string[] source = path.Split('\\');
+                string[] pathParts = path.Split('\\');
                 // The date comes from fixed character positions in the file name. Automatic names
                 // containing Z_SURF carry yyyyMMdd at offset 15, other names at offset 21. A
                 // shorter name throws here.
-                if (source[source.Count() - 1].Contains("Z_SURF"))
+                if (pathParts[pathParts.Count() - 1].Contains("Z_SURF"))
                 {
-                    string str = source[source.Count() - 1].Substring(15, 4) + "-" + source[source.Count() - 1].Substring(19, 2) + "-" + source[source.Count() - 1].Substring(21, 2);
+                    string date = pathParts[pathParts.Count() - 1].Substring(15, 4) + "-" + pathParts[pathParts.Count() - 1].Substring(19, 2) + "-" + pathParts[pathParts.Count() - 1].Substring(21, 2);
                     // The last column marks the source: "1" for an automatic file, "0" for a
                     // manual one.
-                    dataTable.Rows.Add(str, source[source.Count() - 1], "1");
+                    dataTable.Rows.Add(date, pathParts[pathParts.Count() - 1], "1");
                 }
                 else
                 {
-                    string str = source[source.Count() - 1].Substring(21, 4) + "-" + source[source.Count() - 1].Substring(25, 2) + "-" + source[source.Count() - 1].Substring(27, 2);
-                    dataTable.Rows.Add(str, source[source.Count() - 1], "0");
+                    string date = pathParts[pathParts.Count() - 1].Substring(21, 4) + "-" + pathParts[pathParts.Count() - 1].Substring(25, 2) + "-" + pathParts[pathParts.Count() - 1].Substring(27, 2);
+                    dataTable.Rows.Add(date, pathParts[pathParts.Count() - 1], "0");
                 }
             }
             this.dgvOutputBox.DataSource = dataTable;
