@@ -160,14 +160,14 @@ namespace SunlightParalleObservation
             foreach (string path in list)
             {
                 string[] pathParts = path.Split('\\');
-                // The date comes from fixed character positions in the file name. Automatic names
-                // containing Z_SURF carry yyyyMMdd at offset 15, other names at offset 21. A
+                // The date comes from fixed character positions in the file name. Manual names
+                // containing Z_SURF carry yyyyMMdd at offset 15, automatic names at offset 21. A
                 // shorter name throws here.
                 if (pathParts[pathParts.Count() - 1].Contains("Z_SURF"))
                 {
                     string date = pathParts[pathParts.Count() - 1].Substring(15, 4) + "-" + pathParts[pathParts.Count() - 1].Substring(19, 2) + "-" + pathParts[pathParts.Count() - 1].Substring(21, 2);
-                    // The last column marks the source: "1" for an automatic file, "0" for a
-                    // manual one.
+                    // The last column marks the source as the Model column does: "1" for a
+                    // manual file, "0" for an automatic one.
                     dataTable.Rows.Add(date, pathParts[pathParts.Count() - 1], "1");
                 }
                 else
